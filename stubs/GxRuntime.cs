@@ -389,11 +389,6 @@ namespace GeneXus.Utils
          return String.CompareOrdinal( RTrim( a), RTrim( b)) ;
       }
 
-      public static string Left( string s , int length )
-      {
-         return Substring( s, 1, length) ;
-      }
-
    }
 
    public class NumberUtil
@@ -412,11 +407,6 @@ namespace GeneXus.Utils
       public static DateTime ServerDate( Application.IGxContext context , DataStoreProvider provider )
       {
          return DateTime.Today ;
-      }
-
-      public static string ServerTime( Application.IGxContext context , DataStoreProvider provider )
-      {
-         return DateTime.Now.ToString( "HH:mm:ss") ;
       }
 
       public static DateTime DAdd( DateTime date , int days )

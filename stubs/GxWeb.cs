@@ -121,6 +121,24 @@ namespace GeneXus.Http
          return Decrypt64( value.PadRight( value.Length+(4-value.Length%4)%4, '='), key) ;
       }
 
+      protected string[] GetEncryptedParms( string pageName , string key )
+      {
+         string decrypted = UriDecrypt64( context.GetRequestQueryString( ), key);
+         int length = decrypted.Length-6;
+         if ( ( length < pageName.Length ) || ( decrypted.Substring( length) != Crypto.CheckSum( decrypted.Substring( 0, length), 6) ) || ! decrypted.StartsWith( pageName) )
+         {
+            context.HttpContext.Response.StatusCode = 403;
+            context.WriteHtmlText( "Acceso denegado");
+            return null ;
+         }
+         string[] parms = decrypted.Substring( pageName.Length, length-pageName.Length).Split( ',');
+         for ( int i = 0 ; i < parms.Length ; i++ )
+         {
+            parms[i] = HttpUtility.UrlDecode( parms[i]);
+         }
+         return parms ;
+      }
+
       protected string UrlEncode( string value )
       {
          return HttpUtility.UrlEncode( value) ;
@@ -155,7 +173,7 @@ namespace GeneXus.Http
             context.WriteHtmlText( "<div class=\"gx-popup\"><a href=\"#\" onclick=\"this.parentNode.remove()\">Cerrar</a><iframe src=\"" + HttpUtility.HtmlAttributeEncode( context.PopUpUrl) + "\"></iframe></div><script>var gxRet=[");
             foreach ( Object name in context.PopUpReturnVars )
             {
-               context.WriteHtmlText( "'" + Regex.Replace( (string)(name), "^AV[0-9]+", "v").ToUpper() + "',");
+               context.WriteHtmlText( "'v" + Regex.Replace( (string)(name), "^AV[0-9]+", "").ToUpper() + "',");
             }
             context.WriteHtmlText( "];</script>");
          }
@@ -204,6 +222,11 @@ namespace GeneXus.Http
          context.WriteHtmlText( bitmap( name, url, tooltip, evt, row));
       }
 
+      public static void gx_link( IGxContext context , string name , string caption , string url )
+      {
+         context.WriteHtmlText( "<a" + attr( "id", name) + attr( "href", url) + " target=\"_blank\">" + HttpUtility.HtmlEncode( caption) + "</a> ");
+      }
+
       public static void gx_button_ctrl( IGxContext context , string name , string caption , string evt )
       {
          context.WriteHtmlText( "<input type=\"button\"" + attr( "id", name) + attr( "value", caption) + onEvent( "onclick", evt) + "> ");
@@ -228,7 +251,7 @@ namespace GeneXus.Http
       {
          if ( enabled == 0 )
          {
-            return "<span" + attr( "id", name) + attr( "title", tooltip) + ">" + HttpUtility.HtmlEncode( value) + "</span>" ;
+            return "<span" + attr( "id", name) + attr( "title", tooltip) + ">" + HttpUtility.HtmlEncode( value) + "</span> " ;
          }
          return "<input type=\"text\"" + attr( "name", name) + attr( "id", name) + attr( "value", value) + onEvent( "onchange", evt) + "> " ;
       }

@@ -46,7 +46,7 @@ public class Page
 
    public string Get(string path)
    {
-      return Html = client.GetStringAsync(path).Result;
+      return Html = client.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
    }
 
    public string Post(string path, string evt, string row = "", params string[] fields)
@@ -59,6 +59,8 @@ public class Page
          form[fields[i]] = fields[i + 1];
       return Html = client.PostAsync(path, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
    }
+
+   public string PopUp() => HttpUtility.HtmlDecode(Regex.Match(Html, "<iframe src=\"([^\"]*)\"").Groups[1].Value);
 
    public List<string> Column(string name, bool tooltip = false)
    {
