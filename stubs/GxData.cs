@@ -114,19 +114,18 @@ namespace GeneXus.Data.NTier
                command.Parameters.Add( parameter);
             }
          }
+         if ( cursors[cursor].IsUpdate && ( transaction == null ) )
+         {
+            transaction = context.Connection.BeginTransaction();
+         }
+         command.Transaction = transaction;
          if ( cursors[cursor].IsUpdate )
          {
-            if ( transaction == null )
-            {
-               transaction = context.Connection.BeginTransaction();
-            }
-            command.Transaction = transaction;
             command.ExecuteNonQuery();
             status[cursor] = 0;
          }
          else
          {
-            command.Transaction = transaction;
             readers[cursor] = command.ExecuteReader();
             readNext( cursor);
          }

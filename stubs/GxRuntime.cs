@@ -288,11 +288,19 @@ namespace GeneXus.Encryption
          }
       }
 
+      private static byte[] KeyOf( string key )
+      {
+         using ( SHA256 sha = SHA256.Create() )
+         {
+            return sha.ComputeHash( Encoding.UTF8.GetBytes( key)) ;
+         }
+      }
+
       public static string Encrypt64( string value , string key )
       {
          using ( Aes aes = Aes.Create() )
          {
-            aes.Key = SHA256.Create().ComputeHash( Encoding.UTF8.GetBytes( key));
+            aes.Key = KeyOf( key);
             byte[] plain = Encoding.UTF8.GetBytes( value);
             byte[] cipher = aes.CreateEncryptor().TransformFinalBlock( plain, 0, plain.Length);
             byte[] all = new byte[aes.IV.Length+cipher.Length];
@@ -309,7 +317,7 @@ namespace GeneXus.Encryption
             using ( Aes aes = Aes.Create() )
             {
                byte[] all = Convert.FromBase64String( value);
-               aes.Key = SHA256.Create().ComputeHash( Encoding.UTF8.GetBytes( key));
+               aes.Key = KeyOf( key);
                byte[] iv = new byte[16];
                Array.Copy( all, iv, 16);
                aes.IV = iv;
@@ -457,8 +465,7 @@ namespace GeneXus.Utils
 
       public short VCDate( string value , int format )
       {
-         DateTime date ;
-         return (short)(( StringUtil.Trim( value) == "" || DateTime.TryParseExact( StringUtil.Trim( value), dateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out date) ) ? 1 : 0) ;
+         return (short)(( StringUtil.Trim( value) == "" || CToD( value, format) != DateTime.MinValue ) ? 1 : 0) ;
       }
 
       public DateTime CToD( string value , int format )
