@@ -471,7 +471,9 @@ namespace GeneXus.Utils
       public DateTime CToD( string value , int format )
       {
          DateTime date ;
-         return DateTime.TryParseExact( StringUtil.Trim( value), dateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out date) ? date : DateTime.MinValue ;
+         CultureInfo culture = (CultureInfo)(CultureInfo.InvariantCulture.Clone());
+         culture.DateTimeFormat.Calendar.TwoDigitYearMax = DateTime.Today.Year+20;
+         return DateTime.TryParseExact( StringUtil.Trim( value), dateFormats, culture, DateTimeStyles.None, out date) ? date : DateTime.MinValue ;
       }
 
       public decimal CToN( string value , string decimalPoint , string thousandSep )

@@ -26,10 +26,13 @@ public class FilterPagingTests
    {
       var page = Page.SignIn(202);
 
-      page.Post("funlegajo.aspx", "VFECHASTA.ISVALID", "", "vFECHASTA", Date(Today.AddDays(1)));
+      foreach (var until in new[] { Today.AddDays(1), Today.AddYears(4) })
+      {
+         page.Post("funlegajo.aspx", "VFECHASTA.ISVALID", "", "vFECHASTA", Date(until));
 
-      Assert.Contains("La fecha hasta no puede ser posterior a hoy", page.Html);
-      Assert.Equal(Date(Today), page.Value("vFECHASTA"));
+         Assert.Contains("La fecha hasta no puede ser posterior a hoy", page.Html);
+         Assert.Equal(Date(Today), page.Value("vFECHASTA"));
+      }
    }
 
    [Fact]
