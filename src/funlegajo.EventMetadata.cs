@@ -1,12 +1,3 @@
-using GeneXus.Application;
-using GeneXus.Storage;
-using GeneXus.Procedure;
-using GeneXus.Utils;
-using GeneXus.Http;
-using GeneXus.Http.Server;
-using GeneXus.Http.Client;
-using GeneXus.Expiration;
-
 namespace GeneXus.Programs
 {
 	public partial class funlegajo : GeneXus.Http.GXDataArea , System.Web.SessionState.IRequiresSessionState

@@ -5,33 +5,11 @@
  * columns read-only.
  */
 using GeneXus.Application;
-using GeneXus.Cache;
-using GeneXus.Data;
 using GeneXus.Data.NTier;
 using GeneXus.Http;
-using GeneXus.Http.Server;
-using GeneXus.Messaging;
-using GeneXus.Metadata;
-using GeneXus.Notifications;
-using GeneXus.Procedure;
-using GeneXus.Reorg;
-using GeneXus.Security;
-using GeneXus.Services;
-using GeneXus.Storage;
 using GeneXus.Utils;
-using GeneXus.WebControls;
-using GeneXus.WebServices;
-using GeneXus.WebServices.WSCBC;
-using GeneXus.XML;
 using System;
-using System.Drawing.Drawing2D;
-using System.Drawing.Text;
-using System.Security;
-using System.Web;
 using System.Web.SessionState;
-using System.Web.UI;
-using System.Web.UI.WebControls;
-using System.Xml.Serialization;
 namespace GeneXus.Programs
 {
 	public partial class funlegajo : GXDataArea, IRequiresSessionState

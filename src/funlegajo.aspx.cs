@@ -1,21 +1,7 @@
 using System;
-using GeneXus.Data;
-using GeneXus.Data.NTier;
-using GeneXus.Data.NTier.ADO;
-using GeneXus.Application;
 using GeneXus.Http;
-using GeneXus.Http.Server;
-using GeneXus.Http.Client;
-using System.Web.Security;
-using System.Security.Principal;
 using GeneXus.Utils;
-using GeneXus.WebControls;
-using GeneXus.Procedure;
-using GeneXus.XML;
 using GeneXus.Encryption;
-using GeneXus.Mail;
-using System.Web;
-using GeneXus.SOAPClient;
 using System.Web.SessionState;
 
 namespace GeneXus.Programs

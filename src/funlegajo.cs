@@ -1,5 +1,4 @@
 using System;
-using GeneXus.Application;
 using GeneXus.Encryption;
 using GeneXus.Http;
 using GeneXus.Utils;

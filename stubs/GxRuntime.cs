@@ -1,8 +1,7 @@
 /*
  * Stand-in for the page framework's runtime (no registry serves it): the context over the current
  * HTTP request, the user session, string, number and date helpers, the cipher and checksum of
- * encrypted links, the base of the structured data types, and the empty namespaces that the
- * generated files only name in their using lines. Written from what src/ calls.
+ * encrypted links and the base of the structured data types. Written from what src/ calls.
  */
 using System;
 using System.Collections.Generic;
@@ -15,23 +14,6 @@ using System.Xml;
 using GeneXus.Data.NTier;
 using GeneXus.Http;
 using GeneXus.Utils;
-namespace GeneXus.Cache { }
-namespace GeneXus.Data.NTier.ADO { }
-namespace GeneXus.Expiration { }
-namespace GeneXus.Http.Client { }
-namespace GeneXus.Http.Server { }
-namespace GeneXus.Mail { }
-namespace GeneXus.Messaging { }
-namespace GeneXus.Metadata { }
-namespace GeneXus.Notifications { }
-namespace GeneXus.Reorg { }
-namespace GeneXus.Security { }
-namespace GeneXus.Services { }
-namespace GeneXus.SOAPClient { }
-namespace GeneXus.Storage { }
-namespace GeneXus.WebControls { }
-namespace GeneXus.WebServices.WSCBC { }
-namespace GeneXus.XML { }
 namespace GeneXus.Application
 {
    public interface IGxSession
