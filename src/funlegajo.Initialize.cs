@@ -159,7 +159,6 @@ namespace GeneXus.Programs
                }
             }
          );
-         AV46Pgmname = "FunLegajo";
          /* GeneXus formulas. */
          AV46Pgmname = "FunLegajo";
          // Clears any error code already on the shared context so checks made later on this page

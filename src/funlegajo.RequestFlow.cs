@@ -66,12 +66,12 @@ namespace GeneXus.Programs
       protected void RF4I2( )
       {
          nGXsfl_42_idx = 1;
-         sGXsfl_42_idx = StringUtil.PadL( StringUtil.LTrimStr( (decimal)(nGXsfl_42_idx), 4, 0), 4, "0");
+         sGXsfl_42_idx = StringUtil.PadL( StringUtil.LTrimStr( nGXsfl_42_idx, 4, 0), 4, "0");
          bGXsfl_42_Refreshing = true;
          E164I2 ();
          GRIDLEGAJO_nCurrentRecord = 0;
          E174I2 ();
-         nRC_GXsfl_42 = (int)(nGXsfl_42_idx-1);
+         nRC_GXsfl_42 = nGXsfl_42_idx-1;
          bGXsfl_42_Refreshing = false;
       }
 
@@ -116,7 +116,7 @@ namespace GeneXus.Programs
 
       protected void sendrow_422( )
       {
-         if ( ( subGridlegajo_Islastpage == 1 ) && ( ((int)((GRIDLEGAJO_nCurrentRecord) % (subGridlegajo_fnc_Recordsperpage( )))) == 0 ) )
+         if ( ( subGridlegajo_Islastpage == 1 ) && ( GRIDLEGAJO_nCurrentRecord % subGridlegajo_fnc_Recordsperpage( ) == 0 ) )
          {
             GridlegajoContainer.Clear( ) ;
          }
@@ -129,13 +129,13 @@ namespace GeneXus.Programs
          GridlegajoRow.AddColumnProperties("edit", edtavFicnumero_Internalname+"_"+sGXsfl_42_idx, StringUtil.LTrimStr( AV26FicNumero, 8, 2), "", edtavFicnumero_Enabled, "");
          GridlegajoRow.AddColumnProperties("edit", edtavLeida_Internalname+"_"+sGXsfl_42_idx, AV34Leida, "", edtavLeida_Enabled, "");
          GridlegajoRow.AddColumnProperties("bitmap", edtavAdjunto_Internalname+"_"+sGXsfl_42_idx, AV49Adjunto_GXI, edtavAdjunto_Tooltiptext, 1, "");
-         GridlegajoRow.AddColumnProperties("edit", edtavFiccorrel_Internalname+"_"+sGXsfl_42_idx, StringUtil.LTrimStr( (decimal)(AV22FicCorrel), 6, 0), "", edtavFiccorrel_Enabled, "");
-         GridlegajoRow.AddColumnProperties("hidden", edtavFiccorrel_Internalname+"_"+sGXsfl_42_idx, StringUtil.LTrimStr( (decimal)(AV22FicCorrel), 6, 0), "", 0, "");
+         GridlegajoRow.AddColumnProperties("edit", edtavFiccorrel_Internalname+"_"+sGXsfl_42_idx, StringUtil.LTrimStr( AV22FicCorrel, 6, 0), "", edtavFiccorrel_Enabled, "");
+         GridlegajoRow.AddColumnProperties("hidden", edtavFiccorrel_Internalname+"_"+sGXsfl_42_idx, StringUtil.LTrimStr( AV22FicCorrel, 6, 0), "", 0, "");
          GridlegajoRow.AddColumnProperties("hidden", "vPARALEER_"+sGXsfl_42_idx, StringUtil.RTrim( AV38paraLeer), "", 0, "");
          GridlegajoRow.AddColumnProperties("hidden", "vHAYADJUNTO_"+sGXsfl_42_idx, StringUtil.RTrim( AV31hayAdjunto), "", 0, "");
          GridlegajoContainer.AddRow(GridlegajoRow);
-         nGXsfl_42_idx = (int)(nGXsfl_42_idx+1);
-         sGXsfl_42_idx = StringUtil.PadL( StringUtil.LTrimStr( (decimal)(nGXsfl_42_idx), 4, 0), 4, "0");
+         nGXsfl_42_idx = nGXsfl_42_idx+1;
+         sGXsfl_42_idx = StringUtil.PadL( StringUtil.LTrimStr( nGXsfl_42_idx, 4, 0), 4, "0");
       }
 
       protected void WB4I0( )
@@ -156,9 +156,9 @@ namespace GeneXus.Programs
          GxWebStd.gx_button_ctrl( context, "GRIDLEGAJO_PREVPAGE", "<", "GRIDLEGAJO_PREVPAGE") ;
          GxWebStd.gx_button_ctrl( context, "GRIDLEGAJO_NEXTPAGE", ">", "GRIDLEGAJO_NEXTPAGE") ;
          GxWebStd.gx_button_ctrl( context, "GRIDLEGAJO_LASTPAGE", ">|", "GRIDLEGAJO_LASTPAGE") ;
-         GxWebStd.gx_hidden_field( context, "nRC_GXsfl_42", StringUtil.LTrim( StringUtil.NToC( (decimal)(nRC_GXsfl_42), 8, 0, ".", "")));
-         GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nFirstRecordOnPage", StringUtil.LTrim( StringUtil.NToC( (decimal)(GRIDLEGAJO_nFirstRecordOnPage), 15, 0, ".", "")));
-         GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nEOF", StringUtil.LTrim( StringUtil.NToC( (decimal)(GRIDLEGAJO_nEOF), 1, 0, ".", "")));
+         GxWebStd.gx_hidden_field( context, "nRC_GXsfl_42", StringUtil.LTrim( StringUtil.NToC( nRC_GXsfl_42, 8, 0, ".", "")));
+         GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nFirstRecordOnPage", StringUtil.LTrim( StringUtil.NToC( GRIDLEGAJO_nFirstRecordOnPage, 15, 0, ".", "")));
+         GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nEOF", StringUtil.LTrim( StringUtil.NToC( GRIDLEGAJO_nEOF, 1, 0, ".", "")));
          GxWebStd.gx_hidden_field( context, "vFECHASTAAUX", context.localUtil.DToC( AV15FecHastaAux, 2, "/"));
          GxWebStd.gx_hidden_field( context, "vFICCODINI", AV20FicCodIni);
          GxWebStd.gx_hidden_field( context, "vFICCODFIN", AV19FicCodFin);
@@ -188,7 +188,6 @@ namespace GeneXus.Programs
       private bool AV33hayAnotSinLeer ;
       private bool AV40va ;
       private bool AV43IsValid ;
-      private bool GXt_boolean1 ;
       private bool n1111FicFecLeid ;
       private bool n1114FicReConf ;
       private bool n1110FicAutoges ;

@@ -11,7 +11,7 @@ public partial class funlegajo : GXDataArea, IRequiresSessionState
    protected short subgridlegajo_firstpage( )
    {
       GRIDLEGAJO_nFirstRecordOnPage = 0;
-      GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nFirstRecordOnPage", StringUtil.LTrim( StringUtil.NToC( (decimal)(GRIDLEGAJO_nFirstRecordOnPage), 15, 0, ".", "")));
+      GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nFirstRecordOnPage", StringUtil.LTrim( StringUtil.NToC( GRIDLEGAJO_nFirstRecordOnPage, 15, 0, ".", "")));
       if ( isFullAjaxMode( ) )
       {
          gxgrGridlegajo_refresh( subGridlegajo_Rows, AV18FicCod1, AV7SdtGlobal, A81FunId, A1110FicAutoges, A1114FicReConf, A1111FicFecLeid, A477FicFec, A228FicCod, A229FicDesc, A480FicNumero, A478FicAnot, A476FicCorrel, A483FicDocAdju, AV12FecDesde, AV14FecHasta, AV20FicCodIni, AV19FicCodFin, A1113FicPerCons, A1112FicHorLeid, AV15FecHastaAux, AV38paraLeer, AV31hayAdjunto) ;
@@ -24,9 +24,9 @@ public partial class funlegajo : GXDataArea, IRequiresSessionState
    {
       if ( GRIDLEGAJO_nEOF == 0 )
       {
-         GRIDLEGAJO_nFirstRecordOnPage = (long)(GRIDLEGAJO_nFirstRecordOnPage+subGridlegajo_fnc_Recordsperpage( ));
+         GRIDLEGAJO_nFirstRecordOnPage = GRIDLEGAJO_nFirstRecordOnPage+subGridlegajo_fnc_Recordsperpage( );
       }
-      GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nFirstRecordOnPage", StringUtil.LTrim( StringUtil.NToC( (decimal)(GRIDLEGAJO_nFirstRecordOnPage), 15, 0, ".", "")));
+      GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nFirstRecordOnPage", StringUtil.LTrim( StringUtil.NToC( GRIDLEGAJO_nFirstRecordOnPage, 15, 0, ".", "")));
       GridlegajoContainer.AddObjectProperty("GRIDLEGAJO_nFirstRecordOnPage", GRIDLEGAJO_nFirstRecordOnPage);
       if ( isFullAjaxMode( ) )
       {
@@ -47,13 +47,13 @@ public partial class funlegajo : GXDataArea, IRequiresSessionState
    {
       if ( GRIDLEGAJO_nFirstRecordOnPage >= subGridlegajo_fnc_Recordsperpage( ) )
       {
-         GRIDLEGAJO_nFirstRecordOnPage = (long)(GRIDLEGAJO_nFirstRecordOnPage-subGridlegajo_fnc_Recordsperpage( ));
+         GRIDLEGAJO_nFirstRecordOnPage = GRIDLEGAJO_nFirstRecordOnPage-subGridlegajo_fnc_Recordsperpage( );
       }
       else
       {
          return 2 ;
       }
-      GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nFirstRecordOnPage", StringUtil.LTrim( StringUtil.NToC( (decimal)(GRIDLEGAJO_nFirstRecordOnPage), 15, 0, ".", "")));
+      GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nFirstRecordOnPage", StringUtil.LTrim( StringUtil.NToC( GRIDLEGAJO_nFirstRecordOnPage, 15, 0, ".", "")));
       if ( isFullAjaxMode( ) )
       {
          gxgrGridlegajo_refresh( subGridlegajo_Rows, AV18FicCod1, AV7SdtGlobal, A81FunId, A1110FicAutoges, A1114FicReConf, A1111FicFecLeid, A477FicFec, A228FicCod, A229FicDesc, A480FicNumero, A478FicAnot, A476FicCorrel, A483FicDocAdju, AV12FecDesde, AV14FecHasta, AV20FicCodIni, AV19FicCodFin, A1113FicPerCons, A1112FicHorLeid, AV15FecHastaAux, AV38paraLeer, AV31hayAdjunto) ;
@@ -77,13 +77,13 @@ public partial class funlegajo : GXDataArea, IRequiresSessionState
    {
       if ( nPageNo > 0 )
       {
-         GRIDLEGAJO_nFirstRecordOnPage = (long)(subGridlegajo_fnc_Recordsperpage( )*(nPageNo-1));
+         GRIDLEGAJO_nFirstRecordOnPage = subGridlegajo_fnc_Recordsperpage( )*(nPageNo-1);
       }
       else
       {
          GRIDLEGAJO_nFirstRecordOnPage = 0;
       }
-      GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nFirstRecordOnPage", StringUtil.LTrim( StringUtil.NToC( (decimal)(GRIDLEGAJO_nFirstRecordOnPage), 15, 0, ".", "")));
+      GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nFirstRecordOnPage", StringUtil.LTrim( StringUtil.NToC( GRIDLEGAJO_nFirstRecordOnPage, 15, 0, ".", "")));
       if ( isFullAjaxMode( ) )
       {
          gxgrGridlegajo_refresh( subGridlegajo_Rows, AV18FicCod1, AV7SdtGlobal, A81FunId, A1110FicAutoges, A1114FicReConf, A1111FicFecLeid, A477FicFec, A228FicCod, A229FicDesc, A480FicNumero, A478FicAnot, A476FicCorrel, A483FicDocAdju, AV12FecDesde, AV14FecHasta, AV20FicCodIni, AV19FicCodFin, A1113FicPerCons, A1112FicHorLeid, AV15FecHastaAux, AV38paraLeer, AV31hayAdjunto) ;
@@ -97,19 +97,19 @@ public partial class funlegajo : GXDataArea, IRequiresSessionState
       AV46Pgmname = "FunLegajo";
       context.Gx_err = 0;
       edtavFicfec_Enabled = 0;
-      AssignProp("", false, edtavFicfec_Internalname, "Enabled", StringUtil.LTrimStr( (decimal)(edtavFicfec_Enabled), 5, 0), !bGXsfl_42_Refreshing);
+      AssignProp("", false, edtavFicfec_Internalname, "Enabled", StringUtil.LTrimStr( edtavFicfec_Enabled, 5, 0), !bGXsfl_42_Refreshing);
       edtavFiccod_Enabled = 0;
-      AssignProp("", false, edtavFiccod_Internalname, "Enabled", StringUtil.LTrimStr( (decimal)(edtavFiccod_Enabled), 5, 0), !bGXsfl_42_Refreshing);
+      AssignProp("", false, edtavFiccod_Internalname, "Enabled", StringUtil.LTrimStr( edtavFiccod_Enabled, 5, 0), !bGXsfl_42_Refreshing);
       edtavFicdesc_Enabled = 0;
-      AssignProp("", false, edtavFicdesc_Internalname, "Enabled", StringUtil.LTrimStr( (decimal)(edtavFicdesc_Enabled), 5, 0), !bGXsfl_42_Refreshing);
+      AssignProp("", false, edtavFicdesc_Internalname, "Enabled", StringUtil.LTrimStr( edtavFicdesc_Enabled, 5, 0), !bGXsfl_42_Refreshing);
       edtavFicanot30_Enabled = 0;
-      AssignProp("", false, edtavFicanot30_Internalname, "Enabled", StringUtil.LTrimStr( (decimal)(edtavFicanot30_Enabled), 5, 0), !bGXsfl_42_Refreshing);
+      AssignProp("", false, edtavFicanot30_Internalname, "Enabled", StringUtil.LTrimStr( edtavFicanot30_Enabled, 5, 0), !bGXsfl_42_Refreshing);
       edtavFicnumero_Enabled = 0;
-      AssignProp("", false, edtavFicnumero_Internalname, "Enabled", StringUtil.LTrimStr( (decimal)(edtavFicnumero_Enabled), 5, 0), !bGXsfl_42_Refreshing);
+      AssignProp("", false, edtavFicnumero_Internalname, "Enabled", StringUtil.LTrimStr( edtavFicnumero_Enabled, 5, 0), !bGXsfl_42_Refreshing);
       edtavLeida_Enabled = 0;
-      AssignProp("", false, edtavLeida_Internalname, "Enabled", StringUtil.LTrimStr( (decimal)(edtavLeida_Enabled), 5, 0), !bGXsfl_42_Refreshing);
+      AssignProp("", false, edtavLeida_Internalname, "Enabled", StringUtil.LTrimStr( edtavLeida_Enabled, 5, 0), !bGXsfl_42_Refreshing);
       edtavFiccorrel_Enabled = 0;
-      AssignProp("", false, edtavFiccorrel_Internalname, "Enabled", StringUtil.LTrimStr( (decimal)(edtavFiccorrel_Enabled), 5, 0), !bGXsfl_42_Refreshing);
+      AssignProp("", false, edtavFiccorrel_Internalname, "Enabled", StringUtil.LTrimStr( edtavFiccorrel_Enabled, 5, 0), !bGXsfl_42_Refreshing);
       fix_multi_value_controls( ) ;
    }
 
@@ -176,10 +176,8 @@ public partial class funlegajo : GXDataArea, IRequiresSessionState
    {
       /* Start Routine */
       returnInSub = false;
-      new GeneXus.Programs.get_sdtglobal(context ).execute( out  AV7SdtGlobal) ;
-      GXt_boolean1 = AV43IsValid;
-      new GeneXus.Programs.isauthorized(context ).execute(  AV46Pgmname, out  GXt_boolean1) ;
-      AV43IsValid = GXt_boolean1;
+      new get_sdtglobal(context ).execute( out  AV7SdtGlobal) ;
+      new isauthorized(context ).execute(  AV46Pgmname, out  AV43IsValid) ;
       if ( ! AV43IsValid )
       {
          context.setWebReturnParms(new Object[] {});
@@ -187,7 +185,7 @@ public partial class funlegajo : GXDataArea, IRequiresSessionState
          context.wjLocDisableFrm = 1;
          context.nUserReturn = 1;
          returnInSub = true;
-         if (true) return;
+         return  ;
       }
       if ( StringUtil.StrCmp(AV6httpRequest.Method, "GET") == 0 )
       {
@@ -202,7 +200,7 @@ public partial class funlegajo : GXDataArea, IRequiresSessionState
          GXt_char2 = "funciona";
          GXt_char3 = "RutaAdjun";
          GXt_int4 = 0;
-         new GeneXus.Programs.pparlc(context ).execute(  ref GXt_char2,  ref GXt_char3,  ref GXt_int4, ref  AV10carpetaAdjuntos) ;
+         new pparlc(context ).execute(  ref GXt_char2,  ref GXt_char3,  ref GXt_int4, ref  AV10carpetaAdjuntos) ;
          AssignAttri("", false, "AV10carpetaAdjuntos", AV10carpetaAdjuntos);
       }
    }

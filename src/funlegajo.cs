@@ -36,12 +36,6 @@ namespace GeneXus.Programs {
                n480FicNumero = H004I2_n480FicNumero[0];
                A478FicAnot = H004I2_A478FicAnot[0];
                n478FicAnot = H004I2_n478FicAnot[0];
-               A1114FicReConf = H004I2_A1114FicReConf[0];
-               n1114FicReConf = H004I2_n1114FicReConf[0];
-               A1110FicAutoges = H004I2_A1110FicAutoges[0];
-               n1110FicAutoges = H004I2_n1110FicAutoges[0];
-               A229FicDesc = H004I2_A229FicDesc[0];
-               n229FicDesc = H004I2_n229FicDesc[0];
                AV25FicFec = A477FicFec;
                AssignAttri("", false, edtavFicfec_Internalname, context.localUtil.Format(AV25FicFec, "99/99/99"));
                AV17FicCod = A228FicCod;
@@ -65,8 +59,8 @@ namespace GeneXus.Programs {
                AV34Leida = "No leída";
                AssignAttri("", false, edtavLeida_Internalname, AV34Leida);
                AV22FicCorrel = A476FicCorrel;
-               AssignAttri("", false, edtavFiccorrel_Internalname, StringUtil.LTrimStr( (decimal)(AV22FicCorrel), 6, 0));
-               GxWebStd.gx_hidden_field( context, "gxhash_vFICCORREL"+"_"+sGXsfl_42_idx, GetSecureSignedToken( sGXsfl_42_idx, context.localUtil.Format( (decimal)(AV22FicCorrel), "ZZZZZ9"), context));
+               AssignAttri("", false, edtavFiccorrel_Internalname, StringUtil.LTrimStr( AV22FicCorrel, 6, 0));
+               GxWebStd.gx_hidden_field( context, "gxhash_vFICCORREL"+"_"+sGXsfl_42_idx, GetSecureSignedToken( sGXsfl_42_idx, context.localUtil.Format( AV22FicCorrel, "ZZZZZ9"), context));
                AV38paraLeer = "S";
                AssignAttri("", false, "AV38paraLeer", AV38paraLeer);
                GxWebStd.gx_hidden_field( context, "gxhash_vPARALEER", GetSecureSignedToken( "", StringUtil.RTrim( context.localUtil.Format( AV38paraLeer, "")), context));
@@ -105,8 +99,8 @@ namespace GeneXus.Programs {
                {
                   sendrow_422( ) ;
                   GRIDLEGAJO_nEOF = 1;
-                  GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nEOF", StringUtil.LTrim( StringUtil.NToC( (decimal)(GRIDLEGAJO_nEOF), 1, 0, ".", "")));
-                  if ( ( subGridlegajo_Islastpage == 1 ) && ( ((int)((GRIDLEGAJO_nCurrentRecord) % (subGridlegajo_fnc_Recordsperpage( )))) == 0 ) )
+                  GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nEOF", StringUtil.LTrim( StringUtil.NToC( GRIDLEGAJO_nEOF, 1, 0, ".", "")));
+                  if ( ( subGridlegajo_Islastpage == 1 ) && ( GRIDLEGAJO_nCurrentRecord % subGridlegajo_fnc_Recordsperpage( ) == 0 ) )
                   {
                      GRIDLEGAJO_nFirstRecordOnPage = GRIDLEGAJO_nCurrentRecord;
                   }
@@ -114,9 +108,9 @@ namespace GeneXus.Programs {
                if ( ! ( GRIDLEGAJO_nCurrentRecord < GRIDLEGAJO_nFirstRecordOnPage + subGridlegajo_fnc_Recordsperpage( ) ) )
                {
                   GRIDLEGAJO_nEOF = 0;
-                  GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nEOF", StringUtil.LTrim( StringUtil.NToC( (decimal)(GRIDLEGAJO_nEOF), 1, 0, ".", "")));
+                  GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nEOF", StringUtil.LTrim( StringUtil.NToC( GRIDLEGAJO_nEOF, 1, 0, ".", "")));
                }
-               GRIDLEGAJO_nCurrentRecord = (long)(GRIDLEGAJO_nCurrentRecord+1);
+               GRIDLEGAJO_nCurrentRecord = GRIDLEGAJO_nCurrentRecord+1;
                if ( isFullAjaxMode( ) && ! bGXsfl_42_Refreshing )
                {
                   context.DoAjaxLoad(42, GridlegajoRow);
@@ -169,19 +163,11 @@ namespace GeneXus.Programs {
                n1112FicHorLeid = H004I4_n1112FicHorLeid[0];
                A1111FicFecLeid = H004I4_A1111FicFecLeid[0];
                n1111FicFecLeid = H004I4_n1111FicFecLeid[0];
-               A1110FicAutoges = H004I4_A1110FicAutoges[0];
-               n1110FicAutoges = H004I4_n1110FicAutoges[0];
-               A1113FicPerCons = H004I4_A1113FicPerCons[0];
-               n1113FicPerCons = H004I4_n1113FicPerCons[0];
-               A229FicDesc = H004I4_A229FicDesc[0];
-               n229FicDesc = H004I4_n229FicDesc[0];
-               A1114FicReConf = H004I4_A1114FicReConf[0];
-               n1114FicReConf = H004I4_n1114FicReConf[0];
                AV40va = true;
                if ( A1113FicPerCons != 0 )
                {
                   AV11fecAux = AV39serverDate;
-                  AV11fecAux = DateTimeUtil.DAdd( DateTimeUtil.DateEndOfMonth( AV11fecAux), (1));
+                  AV11fecAux = DateTimeUtil.DAdd( DateTimeUtil.DateEndOfMonth( AV11fecAux), 1);
                   AV36mesAux = (short)(A1113FicPerCons*-1);
                   AV11fecAux = DateTimeUtil.AddMth( AV11fecAux, AV36mesAux);
                   if ( DateTimeUtil.ResetTime ( AV11fecAux ) > DateTimeUtil.ResetTime ( A477FicFec ) )
@@ -225,8 +211,8 @@ namespace GeneXus.Programs {
                      AssignAttri("", false, edtavLeida_Internalname, AV34Leida);
                   }
                   AV22FicCorrel = A476FicCorrel;
-                  AssignAttri("", false, edtavFiccorrel_Internalname, StringUtil.LTrimStr( (decimal)(AV22FicCorrel), 6, 0));
-                  GxWebStd.gx_hidden_field( context, "gxhash_vFICCORREL"+"_"+sGXsfl_42_idx, GetSecureSignedToken( sGXsfl_42_idx, context.localUtil.Format( (decimal)(AV22FicCorrel), "ZZZZZ9"), context));
+                  AssignAttri("", false, edtavFiccorrel_Internalname, StringUtil.LTrimStr( AV22FicCorrel, 6, 0));
+                  GxWebStd.gx_hidden_field( context, "gxhash_vFICCORREL"+"_"+sGXsfl_42_idx, GetSecureSignedToken( sGXsfl_42_idx, context.localUtil.Format( AV22FicCorrel, "ZZZZZ9"), context));
                   AV31hayAdjunto = "";
                   AssignAttri("", false, "AV31hayAdjunto", AV31hayAdjunto);
                   GxWebStd.gx_hidden_field( context, "gxhash_vHAYADJUNTO", GetSecureSignedToken( "", StringUtil.RTrim( context.localUtil.Format( AV31hayAdjunto, "")), context));
@@ -262,8 +248,8 @@ namespace GeneXus.Programs {
                   {
                      sendrow_422( ) ;
                      GRIDLEGAJO_nEOF = 1;
-                     GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nEOF", StringUtil.LTrim( StringUtil.NToC( (decimal)(GRIDLEGAJO_nEOF), 1, 0, ".", "")));
-                     if ( ( subGridlegajo_Islastpage == 1 ) && ( ((int)((GRIDLEGAJO_nCurrentRecord) % (subGridlegajo_fnc_Recordsperpage( )))) == 0 ) )
+                     GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nEOF", StringUtil.LTrim( StringUtil.NToC( GRIDLEGAJO_nEOF, 1, 0, ".", "")));
+                     if ( ( subGridlegajo_Islastpage == 1 ) && ( GRIDLEGAJO_nCurrentRecord % subGridlegajo_fnc_Recordsperpage( ) == 0 ) )
                      {
                         GRIDLEGAJO_nFirstRecordOnPage = GRIDLEGAJO_nCurrentRecord;
                      }
@@ -271,9 +257,9 @@ namespace GeneXus.Programs {
                   if ( ! ( GRIDLEGAJO_nCurrentRecord < GRIDLEGAJO_nFirstRecordOnPage + subGridlegajo_fnc_Recordsperpage( ) ) )
                   {
                      GRIDLEGAJO_nEOF = 0;
-                     GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nEOF", StringUtil.LTrim( StringUtil.NToC( (decimal)(GRIDLEGAJO_nEOF), 1, 0, ".", "")));
+                     GxWebStd.gx_hidden_field( context, "GRIDLEGAJO_nEOF", StringUtil.LTrim( StringUtil.NToC( GRIDLEGAJO_nEOF, 1, 0, ".", "")));
                   }
-                  GRIDLEGAJO_nCurrentRecord = (long)(GRIDLEGAJO_nCurrentRecord+1);
+                  GRIDLEGAJO_nCurrentRecord = GRIDLEGAJO_nCurrentRecord+1;
                   if ( isFullAjaxMode( ) && ! bGXsfl_42_Refreshing )
                   {
                      context.DoAjaxLoad(42, GridlegajoRow);
@@ -290,7 +276,7 @@ namespace GeneXus.Programs {
          returnInSub = false;
          if ( String.IsNullOrEmpty(StringUtil.RTrim( context.GetCookie( "GX_SESSION_ID"))) )
          {
-            gxcookieaux = context.SetCookie( "GX_SESSION_ID", Encrypt64( Crypto.GetEncryptionKey( ), Crypto.GetServerKey( )), "", (DateTime)(DateTime.MinValue), "", (short)(context.GetHttpSecure( )));
+            gxcookieaux = context.SetCookie( "GX_SESSION_ID", Encrypt64( Crypto.GetEncryptionKey( ), Crypto.GetServerKey( )), "", DateTime.MinValue, "", context.GetHttpSecure( ));
          }
          GXKey = Decrypt64( context.GetCookie( "GX_SESSION_ID"), Crypto.GetServerKey( ));
          GXEncryptionTmp = "selcodigoanotacion.aspx"+UrlEncode(StringUtil.RTrim(""));
@@ -305,10 +291,10 @@ namespace GeneXus.Programs {
          {
             if ( String.IsNullOrEmpty(StringUtil.RTrim( context.GetCookie( "GX_SESSION_ID"))) )
             {
-               gxcookieaux = context.SetCookie( "GX_SESSION_ID", Encrypt64( Crypto.GetEncryptionKey( ), Crypto.GetServerKey( )), "", (DateTime)(DateTime.MinValue), "", (short)(context.GetHttpSecure( )));
+               gxcookieaux = context.SetCookie( "GX_SESSION_ID", Encrypt64( Crypto.GetEncryptionKey( ), Crypto.GetServerKey( )), "", DateTime.MinValue, "", context.GetHttpSecure( ));
             }
             GXKey = Decrypt64( context.GetCookie( "GX_SESSION_ID"), Crypto.GetServerKey( ));
-            GXEncryptionTmp = "veranotacion.aspx"+UrlEncode(StringUtil.LTrimStr((decimal)(AV7SdtGlobal.gxTpr_Funid),9,0)) + "," + UrlEncode(StringUtil.LTrimStr((decimal)(AV22FicCorrel),6,0)) + "," + UrlEncode(StringUtil.RTrim(AV38paraLeer)) + "," + UrlEncode(StringUtil.RTrim(AV31hayAdjunto));
+            GXEncryptionTmp = "veranotacion.aspx"+UrlEncode(StringUtil.LTrimStr(AV7SdtGlobal.gxTpr_Funid,9,0)) + "," + UrlEncode(StringUtil.LTrimStr(AV22FicCorrel,6,0)) + "," + UrlEncode(StringUtil.RTrim(AV38paraLeer)) + "," + UrlEncode(StringUtil.RTrim(AV31hayAdjunto));
             context.PopUp(formatLink("veranotacion.aspx") + "?" + UriEncrypt64( GXEncryptionTmp+Crypto.CheckSum( GXEncryptionTmp, 6), GXKey), new Object[] {});
             context.DoAjaxRefresh();
          }

@@ -57,9 +57,8 @@ namespace GeneXus.Programs
          objget_sdt_datos_conexion.AV8SDT_Datos_Conexion = new SdtSDT_Datos_Conexion(context) ;
          objget_sdt_datos_conexion.context.SetSubmitInitialConfig(context);
          objget_sdt_datos_conexion.initialize();
-         System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)), (object)(objget_sdt_datos_conexion));
+         System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)), objget_sdt_datos_conexion);
          aP0_SDT_Datos_Conexion=this.AV8SDT_Datos_Conexion;
-         return  ;
       }
 
       /// <summary>

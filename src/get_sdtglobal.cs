@@ -72,11 +72,10 @@ namespace GeneXus.Programs
          objget_sdtglobal.AV9SdtGlobal = new SdtsdtGlobal(context) ;
          objget_sdtglobal.context.SetSubmitInitialConfig(context);
          objget_sdtglobal.initialize();
-         System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)), (object)(objget_sdtglobal));
+         System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)), objget_sdtglobal);
          // The method returns at once. The out value is this instance's own field, which the
          // background run never writes.
          aP0_SdtGlobal=this.AV9SdtGlobal;
-         return  ;
       }
 
       /// <summary>

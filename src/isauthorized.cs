@@ -22,8 +22,8 @@ namespace GeneXus.Programs
 
       private void executePrivate( )
       {
-         new GeneXus.Programs.get_sdtglobal(context ).execute( out  AV10SdtGlobal) ;
-         AV9IsAuthorized = (bool)((AV10SdtGlobal.gxTpr_Funid!=0));
+         new get_sdtglobal(context ).execute( out  AV10SdtGlobal) ;
+         AV9IsAuthorized = (AV10SdtGlobal.gxTpr_Funid!=0);
          cleanup();
       }
 

@@ -37,14 +37,14 @@ namespace GeneXus.Programs
          {
             A228FicCod = H004M2_A228FicCod[0];
             A229FicDesc = H004M2_A229FicDesc[0];
-            sGXsfl_12_idx = StringUtil.PadL( StringUtil.LTrimStr( (decimal)(nGXsfl_12_idx), 4, 0), 4, "0");
+            sGXsfl_12_idx = StringUtil.PadL( StringUtil.LTrimStr( nGXsfl_12_idx, 4, 0), 4, "0");
             GridRow = GXWebRow.GetNew(context, sGXsfl_12_idx);
             GridRow.AddColumnProperties("bitmap", "vSELECT_"+sGXsfl_12_idx, context.GetImagePath( "7d0a8fa5-5b11-465e-ba4e-ba7b0ff6b2c1", "", context.GetTheme( )), "Seleccionar", 1, "ENTER");
             GridRow.AddColumnProperties("edit", "FICCOD_"+sGXsfl_12_idx, A228FicCod, "", 0, "");
             GridRow.AddColumnProperties("edit", "FICDESC_"+sGXsfl_12_idx, A229FicDesc, "", 0, "");
             GridRow.AddColumnProperties("hidden", "FICCOD_"+sGXsfl_12_idx, A228FicCod, "", 0, "");
             context.WriteHtmlText( GridRow.Render( )) ;
-            nGXsfl_12_idx = (int)(nGXsfl_12_idx+1);
+            nGXsfl_12_idx = nGXsfl_12_idx+1;
             pr_default.readNext(0);
          }
          pr_default.close(0);
@@ -62,7 +62,7 @@ namespace GeneXus.Programs
       {
          /* Enter Routine */
          AV8pFicCod = A228FicCod;
-         context.setWebReturnParms(new Object[] {(string)AV8pFicCod});
+         context.setWebReturnParms(new Object[] {AV8pFicCod});
          context.setWebReturnParmsMetadata(new Object[] {"AV8pFicCod"});
          context.nUserReturn = 1;
       }

@@ -15,7 +15,7 @@ namespace GeneXus.Programs
          }
 
          set {
-            SetValue( "FunId", StringUtil.LTrimStr( (decimal)(value), 9, 0));
+            SetValue( "FunId", StringUtil.LTrimStr( value, 9, 0));
          }
 
       }

@@ -60,7 +60,7 @@ namespace GeneXus.Programs
             GXt_char1 = "funciona";
             GXt_char2 = "RutaAdjun";
             GXt_int3 = 0;
-            new GeneXus.Programs.pparlc(context ).execute(  ref GXt_char1,  ref GXt_char2,  ref GXt_int3, ref  AV12carpetaAdjuntos) ;
+            new pparlc(context ).execute(  ref GXt_char1,  ref GXt_char2,  ref GXt_int3, ref  AV12carpetaAdjuntos) ;
          }
       }
 
@@ -103,7 +103,7 @@ namespace GeneXus.Programs
             {
                A482FicCorrAdj = H004L3_A482FicCorrAdj[0];
                A483FicDocAdju = H004L3_A483FicDocAdju[0];
-               GxWebStd.gx_link( context, "FICDOCADJU_"+StringUtil.LTrimStr( (decimal)(A482FicCorrAdj), 4, 0), StringUtil.RTrim( A483FicDocAdju), StringUtil.RTrim( AV12carpetaAdjuntos)+StringUtil.RTrim( A483FicDocAdju)) ;
+               GxWebStd.gx_link( context, "FICDOCADJU_"+StringUtil.LTrimStr( A482FicCorrAdj, 4, 0), StringUtil.RTrim( A483FicDocAdju), StringUtil.RTrim( AV12carpetaAdjuntos)+StringUtil.RTrim( A483FicDocAdju)) ;
                pr_default.readNext(1);
             }
             pr_default.close(1);
